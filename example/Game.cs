@@ -229,6 +229,7 @@ public static class Game
 		spawner.m_Enemy = Prefab("Enemy");
 		spawner.m_Enemy.tag = "Enemy";
 		spawner.m_Enemy.AddComponent<SphereCollider>().radius = 1;
+		spawner.m_Enemy.AddComponent<Sniper_Enemy>();
 		Make("Point1", spawner.gameObject, -4, 0, 0);
 		Make("Point2", spawner.gameObject, 0, 0, 0);
 		Make("Point3", spawner.gameObject, 4, 2, 0);

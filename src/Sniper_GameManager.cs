@@ -28,7 +28,7 @@ public class Sniper_GameManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if (Input.GetMouseButtonDown(0)) RequestUnpause();
 	}
 	
 	/// <summary>

@@ -127,6 +127,13 @@ public class Sniper_Player : MonoBehaviour
 			m_PlayerHit.color = new Color(0.5f, 0.5f, 0.5f, 1);
 			Sniper_GameManager.Instance.m_Paused = true;
 			Sniper_GameManager.Instance.m_GameOver = true;
+			Sniper_GameManager.Instance.m_GameOverScore.text = m_Score.ToString();
+			if (m_Score > Sniper_GameManager.Instance.m_PrevHighscore)
+			{
+				Sniper_GameManager.Instance.m_PrevHighscore = m_Score;
+				PlayerPrefs.SetInt("SniperHighscore", m_Score);
+				m_PlayerHighScore.text = m_Score.ToString();
+			}
 		}
 	}
 
