@@ -22,6 +22,7 @@ public class Sniper_Player : MonoBehaviour
 	public float m_DamageHitTime = 1.0f;
 	
 	private float m_BloodAlpha;
+	private Color m_HitColor;
 	private float m_PHealth;
 	
 	public int m_Score;
@@ -41,6 +42,7 @@ public class Sniper_Player : MonoBehaviour
 		m_Instance = this;
 		m_Health = m_HealthMax;
 		m_PHealth = m_Health;
+		m_HitColor = m_PlayerHit.color;
 	}
 	
 	// Update is called once per frame
@@ -145,5 +147,6 @@ public class Sniper_Player : MonoBehaviour
 		m_Score = 0;
 		m_ReloadTimer = 0.0f;
 		m_BloodAlpha= 0.0f;
+		m_PlayerHit.color = m_HitColor;
 	}
 }

@@ -9,6 +9,7 @@ public class Sniper_Spawner : MonoBehaviour
 	public static Sniper_Spawner Instance {get {return m_Instance;}set {m_Instance = value;}}
 	
 	public float m_RespawnTime = 5.0f;
+	private float m_StartRespawnTime;
 	
 	public float m_TimeDecreaserPerSecond = 0.99f;
 	public float m_TimeDecreaserPerKill = 0.99f;
@@ -39,6 +40,7 @@ public class Sniper_Spawner : MonoBehaviour
 	void Start () 
 	{
 		m_Instance = this;
+		m_StartRespawnTime = m_RespawnTime;
 		m_DecreaseTimer = m_DecreaseTimerTime;
 		
 		Transform[] _Transforms = transform.GetComponentsInChildren<Transform>();
@@ -103,6 +105,7 @@ public class Sniper_Spawner : MonoBehaviour
 	
 	public void Restart()
 	{
+		m_RespawnTime = m_StartRespawnTime;
 		m_DecreaseTimer = m_DecreaseTimerTime;
 		m_RespawnTimer = 0.0f;
 		for (int i = 0; i < m_Points.Length; ++i)

@@ -119,6 +119,7 @@ public class SniperTests
 		Assert.False(Manager.m_Paused || Manager.m_GameOver);
 		Assert.Empty(Enemies);
 		Assert.Equal(0, Player.m_Score);
+		Assert.Equal(5, Spawner.m_RespawnTime);
 		Assert.Equal("", Get<Text>("GameOver").text);
 		// A later round that scores less keeps the high score.
 		Do("wait 120");
